@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Plain data for a pickup: a name, description text and a sprite.
+/// </summary>
+public class Item
+{
+    public string name;
+    public string description;
+    public Sprite itemSpr;
+    
+}

@@ -1,0 +1,60 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Fungus;
+
+public class labirunth : MonoBehaviour
+{
+
+    public float lifetime = 300;
+    public Text timer;
+    float gameTime = 0;
+    public Flowchart flowchart;
+
+
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        timer.text = lifetime.ToString() + " секунд";
+
+        // Frame time accumulates, and each time it reaches one second, one is taken off the
+        // counter. A lifetime of 300 lasts about five minutes.
+        gameTime += 1 * Time.deltaTime;
+
+
+        if (gameTime >= 1)
+        {
+            lifetime -= 1;
+            gameTime = 0;
+        }
+
+
+
+
+        // Blue at 30 s and red at 10 s; the red check runs later, so it wins.
+        if (lifetime <= 30)
+        {
+            timer.color = Color.blue;
+        }
+
+        if (lifetime <= 10)
+        {
+            timer.color = Color.red;
+        }
+
+        // Once time is up, the message is sent every frame, not just once.
+        if (lifetime <= 0)
+        {
+            flowchart.SendFungusMessage("deathu");
+        }
+
+    }
+
+}
