@@ -3,6 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Plain data for a pickup: a name, description text and a sprite.
 /// </summary>
+[System.Serializable]
 public class Item
 {
     public string name;

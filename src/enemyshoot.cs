@@ -51,9 +51,8 @@ public class enemyshoot : MonoBehaviour
     {
         if (other.CompareTag("gamer"))
         {
-            // Contact damage goes to HPsystem here, not Player, so the player object needs that
-            // component.
-            other.GetComponent<HPsystem>().TakeDamage(1);
+            // Contact always costs the player one point, as with enemy.
+            other.GetComponent<Player>().TakeDamage(1);
         }
 
     }

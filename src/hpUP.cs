@@ -18,7 +18,7 @@ public class hpUP : MonoBehaviour
         if (other.CompareTag("gamer"))
         {
             HPup.Play();
-            other.GetComponent<HPsystem>().HpUP(HpUpV);
+            other.GetComponent<Player>().HpUP(HpUpV);
             Destroy(gameObject);
         }
     }
