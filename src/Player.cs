@@ -56,7 +56,7 @@ public class Player : MonoBehaviour
         _moveInput.x = Input.GetAxisRaw("Horizontal");
         // Raw axes are -1, 0 or 1, so diagonal input has a length of about 1.41.
         _moveInput.y = Input.GetAxisRaw("Vertical");
-        rb.MovePosition(rb.position + _moveInput * speed * Time.fixedDeltaTime);
+        rb.MovePosition(rb.position + _moveInput * speed * Time.deltaTime);
 
         //бабло
         babloinfo.text = " "  + bablo.ToString(); 

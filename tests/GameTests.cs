@@ -87,8 +87,9 @@ public class GameTests
         Input.axes["Vertical"] = -1;
         Engine.Frame(0.1f);
         Engine.Frame(0.1f);
-        Assert.Equal(0.2f, p.transform.position.x, 4);
-        Assert.Equal(-0.2f, p.transform.position.y, 4);
+        // speed 5 for two frames of 0.1 s, not of the 0.02 s physics step
+        Assert.Equal(1f, p.transform.position.x, 4);
+        Assert.Equal(-1f, p.transform.position.y, 4);
         Assert.Equal(1, p.animator.GetFloat("horiz"));
         Assert.Equal(-1, p.animator.GetFloat("vert"));
         Assert.Equal(1.4142f, p.animator.GetFloat("speed"), 4);
