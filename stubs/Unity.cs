@@ -91,7 +91,6 @@ namespace UnityEngine
     {
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
-        public static float fixedDeltaTime = 0.02f;
         public static float timeScale = 1;
     }
 
