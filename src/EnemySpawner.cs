@@ -48,7 +48,7 @@ public class EnemySpawner : MonoBehaviour
     private IEnumerator spawnEnemy(float interval, GameObject enemy)
     {
         yield return new WaitForSeconds(interval);
-        GameObject newEnemy = Instantiate(enemy, new Vector3(Random.Range(-5f, 5f), Random.Range(-6f, 6f), 0), Quaternion.identity);
+        Instantiate(enemy, new Vector3(Random.Range(-5f, 5f), Random.Range(-6f, 6f), 0), Quaternion.identity);
         spawn.Play();
         StartCoroutine(spawnEnemy(interval, enemy));
         
@@ -56,7 +56,7 @@ public class EnemySpawner : MonoBehaviour
     private IEnumerator spawnEnemy2(float interval, GameObject ss)
     {
         yield return new WaitForSeconds(interval);
-        GameObject newEnemy = Instantiate(ss, new Vector3(Random.Range(-5f, 5f), Random.Range(-6f, 6f), 0), Quaternion.identity);
+        Instantiate(ss, new Vector3(Random.Range(-5f, 5f), Random.Range(-6f, 6f), 0), Quaternion.identity);
         spawn.Play();
         StartCoroutine(spawnEnemy(interval, ss));
        
@@ -65,7 +65,7 @@ public class EnemySpawner : MonoBehaviour
     private IEnumerator bige(float interval, GameObject bigSwarmerPrefab)
     {
         yield return new WaitForSeconds(interval);
-        GameObject newEnemy = Instantiate(bigSwarmerPrefab, new Vector3(Random.Range(-5f, 5f), Random.Range(-6f, 6f), 0), Quaternion.identity);
+        Instantiate(bigSwarmerPrefab, new Vector3(Random.Range(-5f, 5f), Random.Range(-6f, 6f), 0), Quaternion.identity);
         spawn.Play();
         StartCoroutine(spawnEnemy(bigSwarmerInterval, bigSwarmerPrefab));
 
@@ -75,7 +75,7 @@ public class EnemySpawner : MonoBehaviour
     private IEnumerator spawnEne(float interval, GameObject sy)
     {
         yield return new WaitForSeconds(interval);
-        GameObject newEnemy = Instantiate(sy, new Vector3(Random.Range(-5f, 5f), Random.Range(-6f, 6f), 0), Quaternion.identity);
+        Instantiate(sy, new Vector3(Random.Range(-5f, 5f), Random.Range(-6f, 6f), 0), Quaternion.identity);
         spawn.Play();
         StartCoroutine(spawnEnemy(interval, sy));
 
