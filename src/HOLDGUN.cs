@@ -25,6 +25,6 @@ public class HOLDGUN : MonoBehaviour
         transform.rotation = Quaternion.Euler(0f, 0f, rotz);
         // The first child sits distance units along the local x axis, so it circles the player at
         // that radius.
-        transform.GetChild(0).transform.localPosition = new Vector3(distance,0,0);
+        transform.GetChild(0).localPosition = new Vector3(distance,0,0);
     }
 }

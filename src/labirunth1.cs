@@ -26,7 +26,7 @@ public class labirunth1 : MonoBehaviour
 
         // Frame time accumulates, and each time it reaches one second, one is taken off the
         // counter. A lifetime of 300 lasts about five minutes.
-        gameTime += 1 * Time.deltaTime;
+        gameTime += Time.deltaTime;
 
 
         if (gameTime >= 1)
